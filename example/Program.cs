@@ -47,9 +47,9 @@ public class Game
 		loads = Application.loads;
 		Engine.Load(manager);
 		Frame();
-		Console.WriteLine("level " + GuiManager.Level + ", env " + GuiManager.env + ": " + Shown(manager.levels) + " shown, kills " + manager.Enemy.text);
+		Console.WriteLine("level " + GuiManager.Level + ", env " + GuiManager.env + ": " + Named(true, manager.levels) + " shown, kills " + manager.Enemy.text);
 		Console.WriteLine("player at " + manager.player.transform.position + ", turned " + manager.player.transform.eulerAngles);
-		Console.WriteLine("controls hidden: " + Hidden(manager.joystick, manager.runbtn, manager.houses));
+		Console.WriteLine("controls hidden: " + Named(false, manager.joystick, manager.runbtn, manager.houses));
 		Console.WriteLine("help text: " + (manager.helptext.activeSelf ? "shown" : "hidden"));
 		if (manager.levelInfoPanel.activeSelf)
 			Console.WriteLine("level info: " + manager.levelInfoTxt.text);
@@ -101,14 +101,13 @@ public class Game
 	{
 		var keys = new[] { "mode1", "mode2", "mode3", "mode12", "mode22", "mode32" }.Where(key => PlayerPrefs.GetInt(key) > 0);
 		return "kills " + manager.Enemy.text + ", score " + manager.scoreTxt.text
-			+ ", shown: " + Shown(manager.hod, manager.minimap, manager.helptext, manager.levelInfoPanel, manager.pausepanel, manager.completepanel, manager.failpanel, manager.loadingpanel)
+			+ ", shown: " + Named(true, manager.hod, manager.minimap, manager.helptext, manager.levelInfoPanel, manager.pausepanel, manager.completepanel, manager.failpanel, manager.loadingpanel)
 			+ ", timeScale " + Time.timeScale + ", coins " + PlayerPrefs.GetInt("coins", 1000)
 			+ ", progress:" + string.Concat(keys.Select(key => " " + key + " " + PlayerPrefs.GetInt(key)));
 	}
 
-	static string Shown(params GameObject[] gameObjects) { return string.Join(" ", gameObjects.Where(o => o.activeSelf).Select(o => o.name)); }
-
-	static string Hidden(params GameObject[] gameObjects) { return string.Join(" ", gameObjects.Where(o => !o.activeSelf).Select(o => o.name)); }
+	// The names of those shown (active true) or hidden (false).
+	static string Named(bool active, params GameObject[] gameObjects) { return string.Join(" ", gameObjects.Where(o => o.activeSelf == active).Select(o => o.name)); }
 
 	public static void Main(string[] args)
 	{

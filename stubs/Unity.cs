@@ -95,7 +95,7 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             Time.time += seconds * Time.timeScale;
-            foreach (var script in scripts.ToList())
+            foreach (var script in scripts)
             {
                 script.Call("Update");
                 script.CallInvoked();
