@@ -441,17 +441,17 @@ public class GameManager : MonoBehaviour
         {
 			if (GuiManager.env == 0)
             {
-				if (GuiManager.Level < 10)
+				if (GuiManager.Level <= 10)
                 {
 					if (GuiManager.Level > PlayerPrefs.GetInt ("mode1")) {
 						PlayerPrefs.SetInt ("mode1", GuiManager.Level);
 					}
-				} else if ((GuiManager.Level >= 11) && (GuiManager.Level < 20))
+				} else if ((GuiManager.Level >= 11) && (GuiManager.Level <= 20))
 				{
 					if (GuiManager.Level > PlayerPrefs.GetInt ("mode2")) {
 						PlayerPrefs.SetInt ("mode2", GuiManager.Level);
 					}
-				} else if ((GuiManager.Level >= 21) && (GuiManager.Level < 30))
+				} else if ((GuiManager.Level >= 21) && (GuiManager.Level <= 30))
 				{
 					if (GuiManager.Level > PlayerPrefs.GetInt ("mode3")) {
 						PlayerPrefs.SetInt ("mode3", GuiManager.Level);
@@ -459,15 +459,15 @@ public class GameManager : MonoBehaviour
 				}
 			} else
 			{
-				if (GuiManager.Level < 10) {
+				if (GuiManager.Level <= 10) {
 					if (GuiManager.Level > PlayerPrefs.GetInt ("mode12")) {
 						PlayerPrefs.SetInt ("mode12", GuiManager.Level);
 					}
-				} else if ((GuiManager.Level >= 11) && (GuiManager.Level < 20)) {
+				} else if ((GuiManager.Level >= 11) && (GuiManager.Level <= 20)) {
 					if (GuiManager.Level > PlayerPrefs.GetInt ("mode22")) {
 						PlayerPrefs.SetInt ("mode22", GuiManager.Level);
 					}
-				} else if ((GuiManager.Level >= 21) && (GuiManager.Level < 30)) {
+				} else if ((GuiManager.Level >= 21) && (GuiManager.Level <= 30)) {
 					if (GuiManager.Level > PlayerPrefs.GetInt ("mode32")) {
 						PlayerPrefs.SetInt ("mode32", GuiManager.Level);
 					}

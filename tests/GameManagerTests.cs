@@ -70,6 +70,12 @@ public class GameManagerTests
 	[InlineData(1, 1, "mode12")]
 	[InlineData(12, 1, "mode22")]
 	[InlineData(23, 1, "mode32")]
+	[InlineData(10, 0, "mode1")]
+	[InlineData(20, 0, "mode2")]
+	[InlineData(30, 0, "mode3")]
+	[InlineData(10, 1, "mode12")]
+	[InlineData(20, 1, "mode22")]
+	[InlineData(30, 1, "mode32")]
 	public void CompletesOnceAndSavesTheModesProgress(int level, int env, string key)
 	{
 		PlayerPrefs.SetInt("coins", 500);
